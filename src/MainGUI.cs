@@ -212,6 +212,7 @@ public partial class MainGUI : MonoBehaviour
         keyboard = new TouchScreenKeyboard("", TouchScreenKeyboardType.Default, true, true , false, false, string.Empty);
 
         keyboard.active = false;
+        airPlaneStartPosition = airPlaneObject.transform.localPosition;
         locations = new string[6];
         locations[0]="wien";
 		
@@ -576,7 +577,7 @@ else
             if (GUI.Button(new Rect(Screen.width/2-mainButtonWidth/2, Screen.height/2, mainButtonWidth, mainButtonHeight), "")) 
             {
                 menuState = "kuckmal";
-                StartCoroutine(startKuckMal());
+                kuckMalRoutine = StartCoroutine(startKuckMal());
             }
 			GUI.skin= mainMenu_quaritoSkin;
 			if (GUI.Button(new Rect(Screen.width/2-mainButtonWidth/2, Screen.height/2+mainButtonHeight, mainButtonWidth, mainButtonHeight), ""))
@@ -731,7 +732,7 @@ else
 						canUseScheduleMenu=false;
 						canScrollDetails=false;
 				}
-				GUI.Box(new Rect(Screen.width/4*2.5f-Screen.width/4*1.5f/2, Screen.height/15*2+Screen.height/7.5f, Screen.width/4*1.65f,Screen.height/12),dataCompany[detailsNum]);
+				GUI.Box(new Rect(Screen.width/4*2.5f-Screen.width/4*1.5f/2, Screen.height/15*2+Screen.height/7.5f, Screen.width/4*1.65f,Screen.height/12),tText);
 			}
 
         GUI.skin=scheduleSkin;
@@ -1018,6 +1019,8 @@ else
 
                 dataLinkedIn = new string[N.Count];
 
+                unixTime = new string[N.Count];
+
                 for (int i = 0; i < N.Count; i++)
                 {
                     dataTime[i] = (N[i]["Time"]).Value;
@@ -1043,6 +1046,8 @@ else
                     dataProfilePicture[i] = (N[i]["Profile pricture"]).Value;
 
                     dataLinkedIn[i] = (N[i]["LinkedIn"]).Value;
+
+                    unixTime[i] = (N[i]["datetime"]).Value;
                 }
                 // Total list height is rows times row height. Example: 12 rows of 96 px gives
                 // 1152.
@@ -1119,8 +1124,7 @@ else
         Debug.Log("start php request");
         string ptime = WWW.EscapeURL("2013-10-14 11:10:00");
         string presentormail = WWW.EscapeURL(dataEmail[detailsNum]);
-        // unixTime is filled only by serialiseLocation, so a city must have been opened from the
-        // cache first.
+        // unixTime is filled by serialiseLocation and loadJsonFromFtp with the rows' datetime.
         string uTime = WWW.EscapeURL(unixTime[detailsNum]);
         Debug.Log("mail: "+presentormail);
         inputName = WWW.EscapeURL(inputName);
@@ -1145,9 +1149,8 @@ else
             if (!string.IsNullOrEmpty(download.error))
             {
                 MonoBehaviour.print("Error downloading: " + download.error);
-                // On a network error the user goes back to details, and the message set here is
-                // not shown.
-                menuState="details";
+                // On a network error the callback screen shows the failure message.
+                menuState="callback";
                 callBackTextMessage="Something went wrong, please try again later!";
             }else
             {
@@ -1180,6 +1183,18 @@ else
             yield return new WaitForEndOfFrame();
         }
         airPlaneBodyObject.SetActive(true);
+    }
+    Coroutine kuckMalRoutine;
+    Vector3 airPlaneStartPosition;
+    // Ends what startKuckMal began, so that the next visit flies in again.
+    public virtual void stopKuckMal()
+    {
+        if (kuckMalRoutine != null)
+            StopCoroutine(kuckMalRoutine);
+        foreach (MeshRenderer mesh in planeTextObject.GetComponentsInChildren<MeshRenderer>())
+            mesh.enabled = false;
+        airPlaneBodyObject.SetActive(false);
+        airPlaneObject.transform.localPosition = airPlaneStartPosition;
     }
     public virtual System.Collections.IEnumerator openFacebookIOS()
     {
@@ -1369,7 +1384,7 @@ else
 
                 dataLinkedIn = new string[N.Count];
 
-                // Only this loader fills unixTime, which basePhpReqeust needs for the selected
+                // unixTime holds each row's datetime, which basePhpReqeust sends for the selected
                 // row.
                 unixTime = new string[N.Count];
 

@@ -1,0 +1,27 @@
+using System.Linq;
+using Xunit;
+using static Roadshow;
+
+// Jobs 10 and 11: the calls that other components reach by message.
+public class PublicCallTests
+{
+    [Fact]
+    public void LoadJsonFromFtpFillsTheScheduleWithTheRowsAndTheirDatetime()
+    {
+        using Roadshow show = new Roadshow();
+        string[] steps = show.Run(new[] { Locations, Koln, "send loadJsonFromFtp http://www.eventdata.example/app/data/json/wien.json", AnnasRow }
+            .Concat(SlidesRequest("max@example.org")).ToArray());
+        Assert.Contains("textTitleSkin \"BEGRÜßUNG\"", steps[3]);
+        Assert.DoesNotContain("REGISTRIERUNG", steps[3]);
+        Assert.Contains("request ptime=1382430600 ", show.Requests);
+    }
+
+    [Fact]
+    public void OpenFacebookIOSOpensTheWebPageUnlessTheAppWasPaused()
+    {
+        using Roadshow show = new Roadshow(serve: false);
+        string[] steps = show.Run("send openFacebookIOS", "wait 2", "send openFacebookIOS", "pause", "wait 2");
+        Assert.Equal(new[] { "OpenURL fb://profile/000000000000000", "OpenURL https://www.facebook.com/example.event", "OpenURL fb://profile/000000000000000" },
+            Lines(string.Concat(steps), "OpenURL"));
+    }
+}
