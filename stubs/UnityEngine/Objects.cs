@@ -70,8 +70,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
     }
 
     public class Component : Object
@@ -96,11 +94,6 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
-
     public class MeshRenderer : Component
     {
         public bool enabled { get; set; } = true;
@@ -111,7 +104,7 @@ namespace UnityEngine
         public string text { get; set; } = "";
     }
 
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool started;
 
