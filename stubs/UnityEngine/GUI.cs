@@ -64,10 +64,12 @@ namespace UnityEngine
 
         internal static void EndFrame() => typed = null;
 
+        static Rect OnScreen(Rect position) => new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
+
         // The control's place on the screen, or null where a scroll view clips it away.
         static Rect? Place(string kind, Rect position, string name, string text)
         {
-            Rect screen = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
+            Rect screen = OnScreen(position);
             if (clip is Rect c && !c.Overlaps(screen))
                 return null;
             drawn.Add($"{kind} {screen} {name}" + (string.IsNullOrEmpty(text) ? "" : $" \"{text.Replace("\n", "\\n")}\""));
@@ -112,8 +114,7 @@ namespace UnityEngine
             int id = fields++;
             string name = nextName;
             nextName = "";
-            Rect screen = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
-            if (TakeDown(screen))
+            if (TakeDown(OnScreen(position)))
                 (focused, focusedName) = (id, name);
             if (focused == id && typed != null)
                 text = typed.Length > maxLength ? typed.Substring(0, maxLength) : typed;
