@@ -387,8 +387,8 @@ public partial class MainGUI : MonoBehaviour
             if (version < databaseVersion)
             {
                 Debug.Log("need update");
-                // Downloading continues frame by frame from Update. isDataLoaded becomes true only
-                // when every image is saved.
+                // Downloading continues frame by frame from Update. isDataLoaded becomes true when
+                // every image is saved, or when a download fails.
                 loadAllData();
             }
             else
@@ -448,7 +448,7 @@ public partial class MainGUI : MonoBehaviour
                     t /= inertiaDuration;
                     frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
                     scrollPosition.y = scrollPosition.y + (frameVelocity * Time.deltaTime);
-                    if (t >= inertiaDuration) scrollVelocity = 0;
+                    if (t >= 1) scrollVelocity = 0;
 
                 }
                 return;
@@ -511,7 +511,7 @@ public partial class MainGUI : MonoBehaviour
                     t /= inertiaDuration;
                     frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
                     detailsScroll.y = detailsScroll.y + (frameVelocity * Time.deltaTime);
-                    if (t >= inertiaDuration) scrollVelocity = 0;
+                    if (t >= 1) scrollVelocity = 0;
 
                 }
                 return;
@@ -900,8 +900,7 @@ else
 		Debug.Log("button was clicked: "+locations[btnInt]);
 		iSelectedLocation=btnInt;
         scrollPosition.y = 0;
-		// Reads the cached JSON for the city. The file must already exist in motdataPath, or
-		// StreamReader throws.
+		// Reads the cached JSON for the city.
 		serialiseLocation(btnInt);
         // Measured once per city choice, because the title box height depends on its wrapped text
         // at this width.
@@ -990,6 +989,7 @@ else
             if (tWWW.error != null)
             {
                 Debug.Log("error: could not load www");
+                isDataLoaded = true;
             }
             else
             {
@@ -1266,12 +1266,14 @@ else
     public virtual void dataLoaeded()
     {
         isLoadingData = false;
-        // The index moves on before the error check, so a failed file is skipped in the count.
-        // After an error, though, loadAllData is not called, so loading does not continue.
+        // The index moves on before the error check. After an error, loadAllData is not called:
+        // loading stops, the files cached so far are used as they are, and the stored version
+        // stays lower, so the next start downloads again.
         iLoadNumber++;
         if (wwwLoader.error != null)
         {
             Debug.Log("error: could not load www");
+            isDataLoaded = true;
         }
         else
         {
@@ -1358,8 +1360,15 @@ else
     }
 	
 	public virtual void serialiseLocation(int num){
-        StreamReader reader = new StreamReader(motdataPath + locations[num] + ".json");
-        string input = reader.ReadToEnd();
+        // A city that was never cached, as after a first start without network, has an empty
+        // schedule.
+        string input = "[]";
+        if (File.Exists(motdataPath + locations[num] + ".json"))
+        {
+            StreamReader reader = new StreamReader(motdataPath + locations[num] + ".json");
+            input = reader.ReadToEnd();
+            reader.Close();
+        }
      JSONNode N = JSON.Parse(input);
 
                 dataTime = new string[N.Count];

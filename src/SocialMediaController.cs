@@ -33,8 +33,8 @@ public class SocialMediaController : UnityEngine.MonoBehaviour
         // Apply pushes the read pixels to the GPU copy that is used when the texture is drawn.
         rawScreenCapture.Apply();
         yield return new UnityEngine.WaitForSeconds(1);
-        // The name joins year, month, hour, minute and second with no separators or zero padding.
-        lastPhotoName = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString()), DateTime.Now.Hour.ToString()), DateTime.Now.Minute.ToString()), DateTime.Now.Second.ToString()), ".png");
+        // The name joins year, month, day, hour, minute and second with no separators or zero padding.
+        lastPhotoName = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString()), DateTime.Now.Day.ToString()), DateTime.Now.Hour.ToString()), DateTime.Now.Minute.ToString()), DateTime.Now.Second.ToString()), ".png");
         UnityEngine.Debug.Log(RuntimeServices.op_Addition("photoname: ", lastPhotoName));
         System.IO.File.WriteAllBytes(RuntimeServices.op_Addition(RuntimeServices.op_Addition(UnityEngine.Application.persistentDataPath, "/"), lastPhotoName), rawScreenCapture.EncodeToPNG());
         main.SetMenuState("processPhoto");

@@ -9,10 +9,12 @@ public class PublicCallTests
     public void LoadJsonFromFtpFillsTheScheduleWithTheRowsAndTheirDatetime()
     {
         using Roadshow show = new Roadshow();
-        string[] steps = show.Run(new[] { Locations, Koln, "send loadJsonFromFtp http://www.eventdata.example/app/data/json/wien.json", AnnasRow }
-            .Concat(SlidesRequest("max@example.org")).ToArray());
-        Assert.Contains("textTitleSkin \"BEGRÜßUNG\"", steps[3]);
-        Assert.DoesNotContain("REGISTRIERUNG", steps[3]);
+        string[] steps = show.Run(new[] { Locations, Koln, "send loadJsonFromFtp http://www.eventdata.example/app/data/json/none.json",
+            "send loadJsonFromFtp http://www.eventdata.example/app/data/json/wien.json", AnnasRow }.Concat(SlidesRequest("max@example.org")).ToArray());
+        // A failed download keeps the schedule that was shown.
+        Assert.Contains("textTitleSkin \"REGISTRIERUNG", steps[3]);
+        Assert.Contains("textTitleSkin \"BEGRÜßUNG\"", steps[4]);
+        Assert.DoesNotContain("REGISTRIERUNG", steps[4]);
         Assert.Contains("request ptime=1382430600 ", show.Requests);
     }
 

@@ -25,7 +25,7 @@ public class ScheduleTests
         using Roadshow show = new Roadshow();
         string[] steps = show.Run(Locations, Koln, "drag 320 500 -30", "wait 1", AnnasRow);
         Assert.Contains("ScrollView 0,160,640,640 at 0,107", steps[3]);
-        Assert.Contains("ScrollView 0,160,640,640 at 0,138", steps[4]);
+        Assert.Contains("ScrollView 0,160,640,640 at 0,141", steps[4]);
         Assert.DoesNotContain("detailsSpeakerName", steps[4]);
         Assert.Contains("detailsSpeakerName \"Ben Hofmann\"", steps[5]);
     }

@@ -34,6 +34,20 @@ public class StartTests
     }
 
     [Fact]
+    public void AFailedDownloadOpensTheMenuAndTheNextStartDownloadsAgain()
+    {
+        using Roadshow show = new Roadshow();
+        string ben = Path.Combine(show.Content, "app", "img", "ben.png");
+        File.Move(ben, ben + ".away");
+        Assert.Contains("mainMenu_locationsSkin", show.Run()[0]);
+        Assert.False(File.Exists(Path.Combine(show.Data, "PlayerPrefs.txt")));
+
+        File.Move(ben + ".away", ben);
+        Assert.Contains("start load: ben.png", show.Run()[0]);
+        Assert.True(File.Exists(Path.Combine(show.Data, "ben.png")));
+    }
+
+    [Fact]
     public void MainMenuButtonsOpenTheirPages()
     {
         using Roadshow show = new Roadshow(serve: false);
