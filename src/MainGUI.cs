@@ -904,7 +904,7 @@ else
 		serialiseLocation(btnInt);
         // Measured once per city choice, because the title box height depends on its wrapped text
         // at this width.
-        scheduleMainTitleCityHeight = scheduleTitle.box.CalcHeight((GUIContent)new GUIContent(dataLocationTitles[iSelectedLocation]), Screen.width / 1.8f);
+        scheduleMainTitleCityHeight = scheduleTitle.box.CalcHeight(new GUIContent(dataLocationTitles[iSelectedLocation]), Screen.width / 1.8f);
         StartCoroutine(toScheduleMenu());
 	}
 
@@ -975,8 +975,8 @@ else
             }
             showDefaultImage = true;
         }
-		detailsTitleHeight=detailsInfos.box.CalcHeight((GUIContent)new GUIContent("Topic: \n"+dataTitleOfPresentation[detailsNum]), Screen.width/1.2f);
-		detailsSummaryHeight=detailsInfos.box.CalcHeight((GUIContent)new GUIContent("Summary: \n"+dataSummary[detailsNum]), Screen.width/1.2f);
+		detailsTitleHeight=detailsInfos.box.CalcHeight(new GUIContent("Topic: \n"+dataTitleOfPresentation[detailsNum]), Screen.width/1.2f);
+		detailsSummaryHeight=detailsInfos.box.CalcHeight(new GUIContent("Summary: \n"+dataSummary[detailsNum]), Screen.width/1.2f);
         canScrollDetails=true;
         // Scrolling starts at the top for every speaker.
         detailsScroll = Vector2.zero;

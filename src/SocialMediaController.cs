@@ -12,7 +12,7 @@ public class SocialMediaController : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         FB = Facebook.instance;
-        ((OpenPlatformBase)Facebook.instance).OnCallBack += new OpenPlatformBase.CallBack(FB.onFBcallback);
+        Facebook.instance.OnCallBack += FB.onFBcallback;
         // The texture is sized to the screen once at Start. ReadPixels later reads a full-screen
         // rect, so both use the same dimensions.
         rawScreenCapture = new UnityEngine.Texture2D(UnityEngine.Screen.width, UnityEngine.Screen.height, UnityEngine.TextureFormat.RGB24, true);
