@@ -1,4 +1,3 @@
-using Boo.Lang;
 using System.Collections.Generic;
 using System;
 using System.IO;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class SocialMediaController : UnityEngine.MonoBehaviour
@@ -34,9 +33,9 @@ public class SocialMediaController : UnityEngine.MonoBehaviour
         rawScreenCapture.Apply();
         yield return new UnityEngine.WaitForSeconds(1);
         // The name joins year, month, day, hour, minute and second with no separators or zero padding.
-        lastPhotoName = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(DateTime.Now.Year.ToString(), DateTime.Now.Month.ToString()), DateTime.Now.Day.ToString()), DateTime.Now.Hour.ToString()), DateTime.Now.Minute.ToString()), DateTime.Now.Second.ToString()), ".png");
-        UnityEngine.Debug.Log(RuntimeServices.op_Addition("photoname: ", lastPhotoName));
-        System.IO.File.WriteAllBytes(RuntimeServices.op_Addition(RuntimeServices.op_Addition(UnityEngine.Application.persistentDataPath, "/"), lastPhotoName), rawScreenCapture.EncodeToPNG());
+        lastPhotoName = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + ".png";
+        UnityEngine.Debug.Log("photoname: " + lastPhotoName);
+        System.IO.File.WriteAllBytes(UnityEngine.Application.persistentDataPath + "/" + lastPhotoName, rawScreenCapture.EncodeToPNG());
         main.SetMenuState("processPhoto");
     }
 
@@ -59,6 +58,6 @@ public class SocialMediaController : UnityEngine.MonoBehaviour
         UnityEngine.AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
         // The path is built the same way as in takePicture. lastPhotoName stays null until a
         // picture has been taken.
-        androidJavaObject.Call("sendMailWithAttach", new System.Object[] { RuntimeServices.op_Addition(RuntimeServices.op_Addition(UnityEngine.Application.persistentDataPath, "/"), lastPhotoName) });
+        androidJavaObject.Call("sendMailWithAttach", new System.Object[] { UnityEngine.Application.persistentDataPath + "/" + lastPhotoName });
     }
 }

@@ -1,13 +1,5 @@
-// Stand-ins for the Boo and UnityScript runtime libraries that the app's compiled scripts call.
+// Stand-in for the UnityScript runtime library's Array, which the app's scripts call.
 using System.Collections.Generic;
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static string op_Addition(string left, string right) => left + right;
-    }
-}
 
 namespace UnityScript.Lang
 {
