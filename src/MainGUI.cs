@@ -1121,7 +1121,6 @@ else
     public virtual System.Collections.IEnumerator basePhpReqeust(string inputName, string inputPosition, string inputFirma, string inputEmail)
     {
         Debug.Log("start php request");
-        string ptime = WWW.EscapeURL("2013-10-14 11:10:00");
         string presentormail = WWW.EscapeURL(dataEmail[detailsNum]);
         // unixTime is filled by serialiseLocation and loadJsonFromFtp with the rows' datetime.
         string uTime = WWW.EscapeURL(unixTime[detailsNum]);
