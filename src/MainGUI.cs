@@ -302,25 +302,25 @@ public partial class MainGUI : MonoBehaviour
         screenSizesList[1] = 480;
         screenSizesList[2] = 640;
 
-        float tSize=100000;
-        float tmpFloat=0;
-        int tInt=0;
+        float smallestDifference=100000;
+        float widthDifference=0;
+        int nearestSizeIndex=0;
 
         // Picks the design width nearest to the real screen width. Example: a 540-wide screen
         // gives differences of 220, 60 and 100, so 480 is chosen.
         for (int i = 0; i < screenSizesList.Length; i++)
         {
-            tmpFloat=Mathf.Abs(float.Parse(Screen.width.ToString()) - screenSizesList[i]);
-            if (tmpFloat < tSize)
+            widthDifference=Mathf.Abs(float.Parse(Screen.width.ToString()) - screenSizesList[i]);
+            if (widthDifference < smallestDifference)
             {
-                tSize = tmpFloat;
-                tInt = i;
+                smallestDifference = widthDifference;
+                nearestSizeIndex = i;
             }
         }
         // fonts stays null only if no branch matches. The list holds exactly 320, 480 and 640, so
         // one always does.
         Font[] fonts = null;
-        if (screenSizesList[tInt] == 320)
+        if (screenSizesList[nearestSizeIndex] == 320)
         {
             Debug.Log("iphone 1, galaxy mini 2");
             fonts = FontsIphone1;
@@ -328,13 +328,13 @@ public partial class MainGUI : MonoBehaviour
             textTimeSkin.label.contentOffset = new Vector2(-15, 4) * screenSizeRatio;
             splashScreen = splashScreens[0];
         }
-        else if (screenSizesList[tInt] == 480)
+        else if (screenSizesList[nearestSizeIndex] == 480)
         {
             Debug.Log("galaxy GT-i9000");
             fonts = FontsGTI9000;
             splashScreen = splashScreens[1];
         }
-        else if (screenSizesList[tInt] == 640)
+        else if (screenSizesList[nearestSizeIndex] == 640)
         {
             Debug.Log("iphone 4, iphone 5");
             fonts = FontsIphone4;
