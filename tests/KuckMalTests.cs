@@ -2,7 +2,7 @@ using System.IO;
 using Xunit;
 using static Roadshow;
 
-// Jobs 8 and 9: the plane with its banner, the photo and its sharing.
+// The plane with its banner, the photo and its sharing.
 public class KuckMalTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 using static Roadshow;
 
-// Jobs 10 and 11: the calls that other components reach by message.
+// The calls that other components reach by message.
 public class PublicCallTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using Xunit;
 using static Roadshow;
 
-// Jobs 3 to 6: a city's schedule, its touch handling, the speaker's details and the city map.
+// A city's schedule, its touch handling, the speaker's details and the city map.
 public class ScheduleTests
 {
     [Fact]

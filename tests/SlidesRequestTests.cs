@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 using static Roadshow;
 
-// Job 7: the slides request form, the server's answer and the callback screen.
+// The slides request form, the server's answer and the callback screen.
 public class SlidesRequestTests
 {
     const string Sent = "Ihre Anfrage wird automatisch nach der Veranstaltung an den Vortragenden weitergeleitet.";

@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 using static Roadshow;
 
-// Jobs 1, 2 and 12: start and sync, the main menu, SetMenuState and Escape.
+// Start and sync, the main menu, SetMenuState and Escape.
 public class StartTests
 {
     [Fact]
